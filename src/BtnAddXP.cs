@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class BtnAddXP : Button 
+{
+	public override void OnPress(){}
+
+	public override void OnRelease()
+	{
+		// Works only in debug mode: adds 100 XP and refreshes the shop stats.
+		if (MonoSingletonPersistent<GameManager>.Instance.debug)
+		{
+			MonoSingleton<PlayerStatus>.Instance.xpPoints += 100;	
+			MonoSingleton<ShopUI>.Instance.SetPlayerStats();
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class BtnRestorePurchases : Button 
+{
+
+	public override void OnPress()
+	{
+		base.OnPress();
+		// The restore starts on press. IAPManager ignores it once GameManager.DidRestorePurchases
+		// is set.
+		MonoSingletonPersistent<IAPManager>.Instance.RestoreTransactions();
+	}
+
+	public override void OnRelease()
+	{
+		base.OnRelease();	
+	}	
+		
+
+}
