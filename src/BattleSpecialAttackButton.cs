@@ -88,6 +88,7 @@ public class BattleSpecialAttackButton : Button
     public void UseSpecial()
     {
         invItem.invCount--;
+        BattleManager.Instance.potionsUsed++;
         DefaultIcon();
         UpdateAmount();
     }

@@ -45,7 +45,7 @@ public class RewardsItemBtn : Button {
 		string atxt = string.Empty;
 		string btxt = string.Empty;
 		
-		// Gear types read as unlocked and potions as collected. Gold and XP amounts come from
+		// Gear types read as unlocked, potions and specials as collected. Gold and XP amounts come from
 		// RewardsManager, not the item. Any other type leaves both lines blank.
 		if(invItem.inventoryType == InventoryItem.InventoryType.ARMOR || 
 			invItem.inventoryType == InventoryItem.InventoryType.HELMET || 
@@ -53,7 +53,7 @@ public class RewardsItemBtn : Button {
 			invItem.inventoryType == InventoryItem.InventoryType.WEAPON){
 				atxt = TextManager.GetText("Unlocked New Item").ToUpper();
 				btxt = TextManager.GetText(invItem.title).ToUpper();
-		}else if(invItem.inventoryType == InventoryItem.InventoryType.POTION){
+		}else if(invItem.inventoryType == InventoryItem.InventoryType.POTION || invItem.inventoryType == InventoryItem.InventoryType.SPECIAL){
 				atxt = TextManager.GetText("You Collected").ToUpper();
 				btxt = TextManager.GetText(invItem.title).ToUpper()+" "+TextManager.GetText("Potion").ToUpper();
 		}else if(invItem.inventoryType == InventoryItem.InventoryType.REWARDGOLD) {
