@@ -4,7 +4,7 @@
 //
 //     dotnet run --project player -- [Scene] [--debug]
 //
-// Commands, one a line: show, tap N|path, wait S, send path method [arg], load Scene, quit.
+// Commands, one a line: show [filter], tap N|path, wait S, send path method [arg], load Scene, quit.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -52,7 +52,7 @@ static class Program
 			string command = words[0];
 			string rest = line.Substring(command.Length).Trim();
 			if (command == "quit") break;
-			if (command == "show" && words.Count == 1) Show();
+			if (command == "show") Show(rest);
 			else if (command == "tap" && words.Count > 1) Tap(words.Count == 2 ? words[1] : rest);
 			else if (command == "wait" && words.Count == 2 && IsNumber(words[1])) Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
 			else if (command == "send" && (words.Count == 3 || words.Count == 4)) Send(words[1], words[2], words.Count == 4 ? words[3] : null);
@@ -125,7 +125,9 @@ static class Program
 		return false;
 	}
 
-	static void Show()
+	// Lines with a TextMesh's text, then the named materials of the object's children, if any;
+	// with a filter, only the lines that hold it.
+	static void Show(string filter)
 	{
 		HashSet<GameObject> buttons = new HashSet<GameObject>();
 		foreach (MonoBehaviour behaviour in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
@@ -138,7 +140,11 @@ static class Program
 			if (textMesh == null && !buttons.Contains(gameObject)) continue;
 			shown.Add(gameObject);
 			string text = textMesh == null ? "" : " " + (textMesh.text ?? "").Replace("\n", "\\n");
-			Console.WriteLine(shown.Count + " " + PathOf(gameObject) + ":" + text);
+			foreach (Transform child in gameObject.transform)
+				if (child.renderer != null && child.renderer.sharedMaterial != null && child.renderer.sharedMaterial.name != null)
+					text += " [" + child.renderer.sharedMaterial.name + "]";
+			string line = shown.Count + " " + PathOf(gameObject) + ":" + text;
+			if (line.Contains(filter)) Console.WriteLine(line);
 		}
 	}
 

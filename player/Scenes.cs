@@ -262,9 +262,9 @@ public static class Scenes
 
 		LineItem lineItem = Make<LineItem>("Line Item", null);
 		lineItem.squares = new GameObject[] { Art("square 1", lineItem.gameObject), Art("square 2", lineItem.gameObject), Art("square 3", lineItem.gameObject) };
-		lineItem.light = new Material { color = Color.white };
-		lineItem.dark = new Material { color = Color.gray };
-		lineItem.problemTxt = Text("problem txt", lineItem.gameObject);
+		lineItem.light = new Material { name = "light", color = Color.white };
+		lineItem.dark = new Material { name = "dark", color = Color.gray };
+		lineItem.problemTxt = lineItem.gameObject.AddComponent<TextMesh>();
 		Prefab(lineItem.gameObject);
 		Section section = Make<Section>("Section", null);
 		section.sectionTitle = Text("section title txt", section.gameObject);
