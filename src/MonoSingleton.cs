@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
 {
-	private static T instance;
+	protected static T instance;
 	private bool initialised;
 
 	public static T Instance
@@ -22,7 +22,7 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
 		}
 	}
 
-	protected void Awake()
+	protected virtual void Awake()
 	{
 		instance = this as T;
 		RunInit();

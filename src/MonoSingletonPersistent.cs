@@ -1,47 +1,19 @@
 using UnityEngine;
 
-public class MonoSingletonPersistent<T> : MonoBehaviour where T : MonoSingletonPersistent<T>
+/// <summary>
+/// A MonoSingleton whose object survives level loads; a second instance, from a later scene,
+/// destroys its own object.
+/// </summary>
+public class MonoSingletonPersistent<T> : MonoSingleton<T> where T : MonoSingletonPersistent<T>
 {
-	private static T instance;
-	private bool initialised;
-
-	public static T Instance
-	{
-		get
-		{
-			if (instance == null)
-			{
-				instance = FindObjectOfType(typeof(T)) as T;
-				if (instance == null)
-				{
-					instance = new GameObject(typeof(T).Name).AddComponent<T>();
-				}
-				instance.RunInit();
-			}
-			return instance;
-		}
-	}
-
-	protected void Awake()
+	protected override void Awake()
 	{
 		if (instance != null && instance != this)
 		{
 			Destroy(gameObject);
 			return;
 		}
-		instance = this as T;
 		DontDestroyOnLoad(gameObject);
-		RunInit();
-	}
-
-	private void RunInit()
-	{
-		if (initialised) return;
-		initialised = true;
-		Init();
-	}
-
-	public virtual void Init()
-	{
+		base.Awake();
 	}
 }

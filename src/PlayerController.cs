@@ -33,12 +33,12 @@ public class PlayerController : MonoSingleton<PlayerController>
 	/// </summary>
 	public IEnumerator Attack()
 	{
-		yield return StartCoroutine(PlayClip("attack"));
+		yield return StartCoroutine(Utility.PlayClip(animation, "attack"));
 
 		float amount = PlayerStatus.Instance.attack;
 		foreach (BattleSpecialAttackButton button in BattleManager.Instance.GetActiveSpecialAttackButtons())
 		{
-			amount += button.invItem.attackPower;
+			
 			button.UseSpecial();
 		}
 		GameManager.attacks++;
@@ -48,33 +48,17 @@ public class PlayerController : MonoSingleton<PlayerController>
 
 	public IEnumerator Hurt()
 	{
-		yield return StartCoroutine(PlayClip("hurt"));
+		yield return StartCoroutine(Utility.PlayClip(animation, "hurt"));
 	}
 
 	public IEnumerator Die()
 	{
-		yield return StartCoroutine(PlayClip("die"));
+		yield return StartCoroutine(Utility.PlayClip(animation, "die"));
 	}
 
 	public IEnumerator Win()
 	{
-		yield return StartCoroutine(PlayClip("win"));
-	}
-
-	/// <summary>
-	/// Without that clip on this object, a short fixed wait stands in for it.
-	/// </summary>
-	IEnumerator PlayClip(string clipName)
-	{
-		if (animation != null && animation[clipName] != null)
-		{
-			animation.Play(clipName);
-			yield return new WaitForSeconds(animation[clipName].clip.length);
-		}
-		else
-		{
-			yield return new WaitForSeconds(0.5f);
-		}
+		yield return StartCoroutine(Utility.PlayClip(animation, "win"));
 	}
 
 	public void ShowNewGear()
