@@ -38,7 +38,7 @@ public class PlayerController : MonoSingleton<PlayerController>
 		float amount = PlayerStatus.Instance.attack;
 		foreach (BattleSpecialAttackButton button in BattleManager.Instance.GetActiveSpecialAttackButtons())
 		{
-			
+			amount += button.invItem.attackPower;
 			button.UseSpecial();
 		}
 		GameManager.attacks++;
