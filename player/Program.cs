@@ -29,16 +29,7 @@ static class Program
 			Console.WriteLine("no scene " + scene + "; the scenes are " + string.Join(", ", Scenes.Names));
 			return;
 		}
-		bool managersBuilt = false;
-		Host.SetLevelLoader(delegate(string name)
-		{
-			if (!managersBuilt)
-			{
-				managersBuilt = true;
-				Scenes.BuildManagers(debug);
-			}
-			Scenes.Build(name);
-		});
+		Scenes.SetUp(debug);
 		Application.LoadLevel(scene);
 		Frames(1);
 

@@ -87,7 +87,22 @@ public static class Scenes
 
 	public static readonly string[] Names = { "TitleScreen", "Map", "Battle", "Rewards", "Shop", "Report" };
 
-	public static void Build(string scene)
+	// Registers the level loader: the persistent managers are built with the first level.
+	public static void SetUp(bool debug)
+	{
+		bool managersBuilt = false;
+		Host.SetLevelLoader(delegate(string name)
+		{
+			if (!managersBuilt)
+			{
+				managersBuilt = true;
+				BuildManagers(debug);
+			}
+			Build(name);
+		});
+	}
+
+	static void Build(string scene)
 	{
 		switch (scene)
 		{
@@ -101,7 +116,7 @@ public static class Scenes
 	}
 
 	// The persistent managers, built once before the first scene; each keeps its object on level loads.
-	public static void BuildManagers(bool debug)
+	static void BuildManagers(bool debug)
 	{
 		GameManager gameManager = Make<GameManager>("GameManager", null);
 		gameManager.debug = debug;

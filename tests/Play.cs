@@ -4,8 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts each test clean and drives the player's scenes: the level loader joined as player/Program.cs
-// joins it, frames of 1/30 s, and taps as the player sends them.
+// Starts each test clean and drives the player's scenes: the level loader the player registers, frames of 1/30 s, and taps as the player sends them.
 static class Play
 {
 	const float FrameTime = 1f / 30f;
@@ -22,16 +21,7 @@ static class Play
 		GameManager.wonLastBattle = GameManager.hasReadQuestText = GameManager.DidRestorePurchases = false;
 		GameManager.useParentGate = true;
 		GameManager.timePlayedTotal = GameManager.timePlayedToday = GameManager.lastBattleTime = TimeSpan.Zero;
-		bool managersBuilt = false;
-		Host.SetLevelLoader(delegate(string name)
-		{
-			if (!managersBuilt)
-			{
-				managersBuilt = true;
-				Scenes.BuildManagers(debug);
-			}
-			Scenes.Build(name);
-		});
+		Scenes.SetUp(debug);
 	}
 
 	public static void Start(string scene, bool debug = false)
