@@ -110,7 +110,6 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
 	}
 
 	public sealed class Transform : Component, IEnumerable
@@ -135,16 +134,6 @@ namespace UnityEngine
 				if (!wasActive && gameObject.activeInHierarchy)
 					Host.Wake(gameObject);
 			}
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		/// <summary>

@@ -29,16 +29,6 @@ namespace UnityEngine
 			get { return ownTransform; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
-		public bool activeSelf
-		{
-			get { return activeSelfFlag; }
-		}
-
 		public bool activeInHierarchy
 		{
 			get { return activeSelfFlag && (ownTransform.parentTransform == null || ownTransform.parentTransform.gameObject.activeInHierarchy); }

@@ -72,7 +72,7 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 				{
 					MonoBehaviour b = c as MonoBehaviour;
-					if (b != null && b.awoken && b.enabled)
+					if (b != null && b.awoken)
 						behaviours.Add(b);
 				}
 			}

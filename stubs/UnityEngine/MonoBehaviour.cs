@@ -40,15 +40,6 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)method.Invoke(this, args));
 		}
 
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Host.coroutines)
-			{
-				if (c.owner == this)
-					c.done = true;
-			}
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Host.invokes.Add(new Host.PendingInvoke(this, methodName, Time.time + time));

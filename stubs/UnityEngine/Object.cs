@@ -50,12 +50,6 @@ namespace UnityEngine
 			return name;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			return Instantiate(original, source.transform.position, source.transform.rotation);
-		}
-
 		/// <summary>
 		/// Clones the GameObject of original with all its descendants; references into the cloned
 		/// hierarchy point at the clones. Returns the clone of what was passed.

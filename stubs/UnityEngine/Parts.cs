@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public string text = string.Empty;
 		public Color color = Color.white;
-		public Font font;
 	}
 
 	public sealed class Font : Object
@@ -38,7 +37,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material sharedMaterial;
 		Material ownMaterial;
 
@@ -85,11 +83,6 @@ namespace UnityEngine
 	{
 		public float time;
 		public AnimationClip clip;
-
-		public float length
-		{
-			get { return clip.length; }
-		}
 	}
 
 	/// <summary>
@@ -173,7 +166,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
 		bool playing;
 
 		public bool isPlaying
@@ -192,10 +184,6 @@ namespace UnityEngine
 		}
 
 		public void PlayOneShot(AudioClip oneShot)
-		{
-		}
-
-		public void PlayOneShot(AudioClip oneShot, float volumeScale)
 		{
 		}
 	}
@@ -222,18 +210,7 @@ namespace UnityEngine
 
 	public sealed class MeshFilter : Component
 	{
-		public Mesh sharedMesh;
-
-		public Mesh mesh
-		{
-			get
-			{
-				if (sharedMesh == null)
-					sharedMesh = new Mesh();
-				return sharedMesh;
-			}
-			set { sharedMesh = value; }
-		}
+		public Mesh mesh = new Mesh();
 	}
 
 	public sealed class TextAsset : Object

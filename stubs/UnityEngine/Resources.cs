@@ -54,11 +54,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			int result;
@@ -70,11 +65,6 @@ namespace UnityEngine
 			Values[key] = value.ToString();
 		}
 
-		public static string GetString(string key)
-		{
-			return GetString(key, string.Empty);
-		}
-
 		public static string GetString(string key, string defaultValue)
 		{
 			return Values.ContainsKey(key) ? Values[key] : defaultValue;
@@ -83,11 +73,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value)
 		{
 			Values[key] = value;
-		}
-
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
 		}
 
 		public static void DeleteAll()
