@@ -86,7 +86,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour b in behaviours)
 			{
-				if (!b.destroyed && FindMethod(b.GetType(), "Update") != null)
+				if (!b.destroyed)
 					CallMessage(b, "Update", null);
 			}
 			foreach (PendingInvoke invoke in invokes.ToArray())
