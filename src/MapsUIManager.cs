@@ -1,9 +1,10 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Puts a quest icon for each task of the current quest at the slot of that task's id, and shows
-/// the quest's description until it has been read.
+/// the quest's description a page at a time until it has been read.
 /// </summary>
 public class MapsUIManager : MonoSingleton<MapsUIManager>
 {
@@ -36,6 +37,12 @@ public class MapsUIManager : MonoSingleton<MapsUIManager>
 
 	public void CloseQuestDialog()
 	{
+		List<string> pages = QuestManager.Instance.GetCurrentQuest().description;
+		if (GameManager.questDescriptionIndex + 1 < pages.Count)
+		{
+			questDialogTxt.text = TextManager.WrapText(pages[++GameManager.questDescriptionIndex], 30);
+			return;
+		}
 		questDialog.SetActive(false);
 		GameManager.hasReadQuestText = true;
 	}

@@ -50,6 +50,8 @@ public class JobTests
 		Quest quest = QuestManager.Instance.GetCurrentQuest();
 		Assert.Equal(quest.description[0], Play.Text("Quest Dialog/quest dialog txt").Replace("\n", " "));
 		Play.Tap("Quest Dialog/Close");
+		Assert.Equal(quest.description[1], Play.Text("Quest Dialog/quest dialog txt").Replace("\n", " "));
+		Play.Tap("Quest Dialog/Close");
 		Assert.Null(GameObject.Find("Quest Dialog"));
 		Play.Load("Map");
 		Play.Wait(0.1f);
@@ -75,6 +77,8 @@ public class JobTests
 		Assert.Equal(1, GameData.CURRENT_QUEST);
 		Assert.Equal(quest.tasks, Play.All<QuestIcon>().Select(i => i.task));
 		Assert.Equal(quest.description[0], Play.Text("Quest Dialog/quest dialog txt").Replace("\n", " "));
+		Play.Tap("Quest Dialog/Close");
+		Assert.Null(GameObject.Find("Quest Dialog"));
 		Assert.Equal(0, Host.errors);
 	}
 
