@@ -304,7 +304,7 @@ public static class Scenes
 		reportUI.timeTodayTitleTxt = Text("time today title txt", ui);
 		reportUI.todayTimeTxt = Text("today time txt", ui);
 		reportUI.playTxt = Text("play txt", ui);
-		reportUI.todayMinsTxt = Text("today mins txt", ui);
+		reportUI.todayMinsTxt = Text("today mins txt", ui, "30 MINS");
 		reportUI.aDayTxt = Text("a day txt", ui);
 		reportUI.dailyBonusTxt = Text("daily bonus txt", ui);
 		reportUI.legendTxt = Text("legend txt", ui);

@@ -63,8 +63,7 @@ public class RewardsItemBtn : Button {
 				atxt =TextManager.GetText("You Earned").ToUpper();
 				btxt = RewardsManager.Instance.GetXpBonusAmount().ToString()+" "+TextManager.GetText(invItem.title).ToUpper();
 		}else if(invItem.inventoryType == InventoryItem.InventoryType.REWARDGDAILYBONUS){
-				// "You Earned" and "The" are joined with no space between them.
-				atxt =TextManager.GetText("You Earned").ToUpper()+TextManager.GetText("The").ToUpper()+" "+TextManager.GetText(invItem.title).ToUpper();
+				atxt =TextManager.GetText("You Earned").ToUpper()+" "+TextManager.GetText("The").ToUpper()+" "+TextManager.GetText(invItem.title).ToUpper();
 				btxt = RewardsManager.Instance.dailyBonusGold.ToString()+" "+TextManager.GetText("Gold").ToUpper();
 		}		
 		titleAtxt.text = atxt;

@@ -184,7 +184,7 @@ public class JobTests
 		InventoryItem bonus = InventoryManager.Instance.specialItems.Single(i => i.invCount == 1);
 		string[] cards = { "YOU EARNED|20 XP|35|7", "YOU EARNED|10 GOLD|35|17", "YOU COLLECTED|" + bonus.title.ToUpper() + " POTION|35|17",
 			"UNLOCKED NEW ITEM|SWORD IRON|35|17", "UNLOCKED NEW ITEM|HELMET LEATHER|35|17", "UNLOCKED NEW ITEM|SHIELD WOODEN|35|17",
-			"YOU EARNEDTHE DAILY BONUS|50 GOLD|35|67" };
+			"YOU EARNED THE DAILY BONUS|50 GOLD|35|67" };
 		RewardsUI ui = RewardsUI.Instance;
 		foreach (string expected in cards)
 		{
