@@ -5,6 +5,7 @@
 //     dotnet run --project player -- [Scene] [--debug]
 //
 // Commands, one a line: show [filter], tap N|path, wait S, send path method [arg], load Scene, quit.
+// The game quits, as the engine's player quits it, on quit and at the end of the input.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -55,6 +56,7 @@ static class Program
 			}
 			else Console.WriteLine("cannot read: " + line);
 		}
+		Run(Application.Quit);
 	}
 
 	// Words split at spaces; "double quotes" keep a name with spaces in one word.

@@ -54,6 +54,12 @@ public class GameManager : MonoSingletonPersistent<GameManager>
 		SetupTime();
 	}
 
+	// Counts and XP live in memory until saved; the quit saves them.
+	void OnApplicationQuit()
+	{
+		GameData.SaveAll();
+	}
+
 	public static void LoadLevel(string levelName)
 	{
 		Application.LoadLevel(levelName);

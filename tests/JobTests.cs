@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -201,6 +202,8 @@ public class JobTests
 		Assert.NotNull(GameObject.Find("Rewards UI/Option Buttons/Map"));
 		Assert.Equal(35, GameData.XP);
 		Assert.Equal(67, GameData.GOLD);
+		Application.Quit();
+		Assert.Contains("INV_COUNT_" + bonus.name + "\t1", File.ReadAllLines("PlayerPrefs.txt"));
 		Assert.Equal(0, Host.errors);
 
 		Play.Start("Rewards");

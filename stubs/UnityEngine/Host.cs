@@ -64,18 +64,7 @@ namespace UnityEngine
 			frame++;
 			deltaTime = delta;
 			time += delta;
-			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-			foreach (GameObject go in all.ToArray())
-			{
-				if (go.destroyed || go.isPrefab || !go.activeInHierarchy)
-					continue;
-				foreach (Component c in go.components)
-				{
-					MonoBehaviour b = c as MonoBehaviour;
-					if (b != null && b.awoken)
-						behaviours.Add(b);
-				}
-			}
+			List<MonoBehaviour> behaviours = LiveBehaviours();
 			foreach (MonoBehaviour b in behaviours)
 			{
 				if (!b.started && !b.destroyed)
@@ -113,6 +102,30 @@ namespace UnityEngine
 				return false;
 			LoadLevel();
 			return true;
+		}
+
+		static List<MonoBehaviour> LiveBehaviours()
+		{
+			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+			foreach (GameObject go in all.ToArray())
+			{
+				if (go.destroyed || go.isPrefab || !go.activeInHierarchy)
+					continue;
+				foreach (Component c in go.components)
+				{
+					MonoBehaviour b = c as MonoBehaviour;
+					if (b != null && b.awoken)
+						behaviours.Add(b);
+				}
+			}
+			return behaviours;
+		}
+
+		internal static void Quit()
+		{
+			foreach (MonoBehaviour b in LiveBehaviours())
+				CallMessage(b, "OnApplicationQuit", null);
+			PlayerPrefs.Save();
 		}
 
 		static bool IsDone(Coroutine c)
@@ -354,6 +367,14 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			Host.RequestLevel(name);
+		}
+
+		/// <summary>
+		/// Sends OnApplicationQuit to every live behaviour, then writes PlayerPrefs to disk.
+		/// </summary>
+		public static void Quit()
+		{
+			Host.Quit();
 		}
 	}
 
