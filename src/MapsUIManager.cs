@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Puts a quest icon for each task of the current quest at the slot of that task's id, and shows
@@ -32,15 +31,21 @@ public class MapsUIManager : MonoSingleton<MapsUIManager>
 		}
 
 		questDialog.SetActive(!GameManager.hasReadQuestText);
+		ShowPage(quest);
+	}
+
+	void ShowPage(Quest quest)
+	{
 		questDialogTxt.text = TextManager.WrapText(quest.description[GameManager.questDescriptionIndex], 30);
 	}
 
 	public void CloseQuestDialog()
 	{
-		List<string> pages = QuestManager.Instance.GetCurrentQuest().description;
-		if (GameManager.questDescriptionIndex + 1 < pages.Count)
+		Quest quest = QuestManager.Instance.GetCurrentQuest();
+		if (GameManager.questDescriptionIndex + 1 < quest.description.Count)
 		{
-			questDialogTxt.text = TextManager.WrapText(pages[++GameManager.questDescriptionIndex], 30);
+			GameManager.questDescriptionIndex++;
+			ShowPage(quest);
 			return;
 		}
 		questDialog.SetActive(false);
