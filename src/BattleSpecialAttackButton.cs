@@ -12,6 +12,8 @@ public class BattleSpecialAttackButton : Button
     public bool isActivated;
 
     private PlayerController playerController;
+    // Health items pressed whose delayed spend has not come yet.
+    private int usesPending;
 
     public GameObject slateDefault;
     public GameObject slateActive;
@@ -51,8 +53,8 @@ public class BattleSpecialAttackButton : Button
     {
         base.OnPress();
 
-        // Presses do nothing once the item count is below 1.
-        if (invItem.invCount < 1)
+        // Presses do nothing once the unspent item count is below 1.
+        if (invItem.invCount - usesPending < 1)
             return;
 
         switch (invItem.specialType)
@@ -143,8 +145,10 @@ public class BattleSpecialAttackButton : Button
 
     IEnumerator ShowTouch(float delay)
     {
+        usesPending++;
         ActivateIcon();
         yield return new WaitForSeconds(delay);
+        usesPending--;
         UseSpecial();
     }
 }

@@ -57,9 +57,9 @@ public class ReportUI : MonoSingleton<ReportUI> {
 		TimeSpan todayTime = GameManager.timePlayedToday;
 		string totalTimeString = string.Empty;
 		string todayTimeString = string.Empty;
-		// Hours is the 0-23 component, so whole days are dropped. For example, 1 day 2 h 5 min
-		// shows "2 Hrs 5 Mins 0 Secs". Hours are shown only when nonzero.
-		if(totalTime.Hours > 0)totalTimeString += totalTime.Hours.ToString()+" "+TextManager.GetText("Hrs")+" ";
+		// The total counts whole days in its hours. For example, 1 day 2 h 5 min shows
+		// "26 Hrs 5 Mins 0 Secs". Hours are shown only when nonzero.
+		if((int)totalTime.TotalHours > 0)totalTimeString += ((int)totalTime.TotalHours).ToString()+" "+TextManager.GetText("Hrs")+" ";
 		totalTimeString += totalTime.Minutes.ToString()+" "+TextManager.GetText("Mins")+" "+totalTime.Seconds.ToString()+" "+TextManager.GetText("Secs");
 		
 		if(todayTime.Hours > 0)todayTimeString += todayTime.Hours.ToString()+" "+TextManager.GetText("Hrs")+" ";

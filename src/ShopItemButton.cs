@@ -237,6 +237,7 @@ public class ShopItemButton : Button
 		btnSpecialBuyActive.SetActive(false);
 		btnSpecialBuy.SetActive(false);
 		btnIAP.SetActive(false);
+		btnIAPOwned.SetActive(false);
 		
 	}
 	

@@ -155,6 +155,15 @@ public class JobTests
 		}
 		Assert.Equal(0, heal.invItem.invCount);
 		Assert.Equal(2, GameManager.potionsUsed);
+		heal.invItem.invCount = 1;
+		player.SetHealth(maximum - 60);
+		Play.Tap(heal.gameObject);
+		Play.Wait(0.3f);
+		Play.Tap(heal.gameObject);
+		Play.Wait(1.2f);
+		Assert.Equal(maximum - 60 + maximum / 5, player.health);
+		Assert.Equal(0, heal.invItem.invCount);
+		Assert.Equal(3, GameManager.potionsUsed);
 
 		foreach (bool activated in new[] { true, false, true })
 		{
@@ -167,7 +176,7 @@ public class JobTests
 		Assert.Equal(enemyHealth - PlayerStatus.Instance.attack - fire.invItem.attackPower, Enemy.Instance.health);
 		Assert.Equal(0, fire.invItem.invCount);
 		Assert.False(fire.isActivated);
-		Assert.Equal(3, GameManager.potionsUsed);
+		Assert.Equal(4, GameManager.potionsUsed);
 		Assert.Equal(0, Host.errors);
 	}
 
