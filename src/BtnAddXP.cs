@@ -7,10 +7,10 @@ public class BtnAddXP : Button
 	public override void OnRelease()
 	{
 		// Works only in debug mode: adds 100 XP and refreshes the shop stats.
-		if (MonoSingletonPersistent<GameManager>.Instance.debug)
+		if (GameManager.Instance.debug)
 		{
-			MonoSingleton<PlayerStatus>.Instance.xpPoints += 100;	
-			MonoSingleton<ShopUI>.Instance.SetPlayerStats();
+			PlayerStatus.Instance.xpPoints += 100;	
+			ShopUI.Instance.SetPlayerStats();
 		}
 	}
 }

@@ -8,7 +8,7 @@ public class BtnRestorePurchases : Button
 		base.OnPress();
 		// The restore starts on press. IAPManager ignores it once GameManager.DidRestorePurchases
 		// is set.
-		MonoSingletonPersistent<IAPManager>.Instance.RestoreTransactions();
+		IAPManager.Instance.RestoreTransactions();
 	}
 
 	public override void OnRelease()

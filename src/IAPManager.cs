@@ -16,7 +16,7 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 	{
 		// Paid copies never initialise billing, so isReady stays false and no Unibill callback
 		// fires.
-		if (MonoSingletonPersistent<GameManager>.Instance.paid)
+		if (GameManager.Instance.paid)
 			return;
 
 		if (Resources.Load("unibillInventory") == null)
@@ -52,7 +52,7 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 				PurchaseItem(waitingForPurchase);
 
 			// for testing so we can buy the same item multiple times
-			if(MonoSingletonPersistent<GameManager>.Instance.debug) 
+			if(GameManager.Instance.debug) 
 			{
 				// In debug, clearing transactions resets purchase counts so non-consumables can be
 				// bought again.
@@ -74,20 +74,20 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 			
 			GameManager.DidRestorePurchases = true;
 
-			MonoSingletonPersistent<Alert>.Instance.ShowOKAlert(TextManager.GetText("Success").ToUpper(), TextManager.GetText("Alert Purchases Restored"));	
+			Alert.Instance.ShowOKAlert(TextManager.GetText("Success").ToUpper(), TextManager.GetText("Alert Purchases Restored"));	
 			
 			// When purchasing from the shop, the shop handles setting the settings correctly, 
 			// When the purchase is restored we set the settings here.
 			if (Application.loadedLevelName == "TitleScreen")
 			{
 				if (Unibiller.GetPurchaseCount("com.cyrobex.math.subtraction") > 0) 
-				MonoSingleton<TitleScreenManager>.Instance.IAPComplete("com.cyrobex.math.subtraction");
+				TitleScreenManager.Instance.IAPComplete("com.cyrobex.math.subtraction");
 				
 				if (Unibiller.GetPurchaseCount("com.cyrobex.math.multiplication") > 0) 
-				MonoSingleton<TitleScreenManager>.Instance.IAPComplete("com.cyrobex.math.multiplication");
+				TitleScreenManager.Instance.IAPComplete("com.cyrobex.math.multiplication");
 				
 				if (Unibiller.GetPurchaseCount("com.cyrobex.math.division") > 0) 
-				MonoSingleton<TitleScreenManager>.Instance.IAPComplete("com.cyrobex.math.division");
+				TitleScreenManager.Instance.IAPComplete("com.cyrobex.math.division");
 				
 				if (Unibiller.GetPurchaseCount("com.cyrobex.math.alloperators") > 0) 
 				{
@@ -102,7 +102,7 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 			if (Application.loadedLevelName == "Shop")
 			{
 				if (Unibiller.GetPurchaseCount("com.cyrobex.math.coindoubler") > 0) 
-					MonoSingleton<ShopManager>.Instance.IAPComplete("com.cyrobex.math.coindoubler");
+					ShopManager.Instance.IAPComplete("com.cyrobex.math.coindoubler");
 
 
 				if (Unibiller.GetPurchaseCount("com.cyrobex.math.subtraction") > 0) 
@@ -125,7 +125,7 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 		}
 		else
 		{
-			MonoSingletonPersistent<Alert>.Instance.ShowOKAlert(TextManager.GetText("Failed").ToUpper(), TextManager.GetText("Alert Purchases Not Restored"));
+			Alert.Instance.ShowOKAlert(TextManager.GetText("Failed").ToUpper(), TextManager.GetText("Alert Purchases Not Restored"));
 		}
 	}
 
@@ -135,15 +135,15 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 		// The scene name decides which manager applies the product. In any other scene the
 		// purchase is only saved.
 		if (Application.loadedLevelName == "TitleScreen")
-			MonoSingleton<TitleScreenManager>.Instance.IAPComplete(item.Id);
+			TitleScreenManager.Instance.IAPComplete(item.Id);
 
 		
 		if (Application.loadedLevelName == "Shop")
-		MonoSingleton<ShopManager>.Instance.IAPComplete(item.Id);
+		ShopManager.Instance.IAPComplete(item.Id);
 
 
 		// Hide the alert box
-		MonoSingletonPersistent<Alert>.Instance.HideAlert();
+		Alert.Instance.HideAlert();
 
 
 		GameData.SaveAll();
@@ -162,8 +162,8 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 	private void OnFailed(PurchasableItem item)
 	{
 		// No failure alert is shown when appStore is None. The failure is still logged.
-		if (MonoSingletonPersistent<GameManager>.Instance.appStore != GameManager.AppStore.None)
-		MonoSingletonPersistent<Alert>.Instance.ShowOKAlert(TextManager.GetText("Failed").ToUpper(), TextManager.GetText("Alert Purchase Failed"));
+		if (GameManager.Instance.appStore != GameManager.AppStore.None)
+		Alert.Instance.ShowOKAlert(TextManager.GetText("Failed").ToUpper(), TextManager.GetText("Alert Purchase Failed"));
 		
 		Debug.Log("Purchase failed: " + item.Id);
 	}
@@ -174,12 +174,12 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 		
 		// The wait alert shows first and is replaced if the item is already owned. Consumables
 		// skip the ownership check and can be bought repeatedly.
-		MonoSingletonPersistent<Alert>.Instance.ShowOKAlert(TextManager.GetText("Please Wait").ToUpper(), TextManager.GetText("Alert Communicating With Store"));
+		Alert.Instance.ShowOKAlert(TextManager.GetText("Please Wait").ToUpper(), TextManager.GetText("Alert Communicating With Store"));
 		// Check if the product is already owned.
 		PurchasableItem item = Unibiller.GetPurchasableItemById(purchasableId);		
 		if (Unibiller.GetPurchaseCount(purchasableId) > 0 && item.PurchaseType == PurchaseType.NonConsumable)
 		{
-			MonoSingletonPersistent<Alert>.Instance.ShowOKAlert(TextManager.GetText("Alert").ToUpper(), TextManager.GetText("Alert Already Owned"));
+			Alert.Instance.ShowOKAlert(TextManager.GetText("Alert").ToUpper(), TextManager.GetText("Alert Already Owned"));
 			return;
 		}
 
@@ -206,7 +206,7 @@ public class IAPManager : MonoSingletonPersistent<IAPManager>
 
 		Debug.Log("Restoring Transactions");	
 
-		MonoSingletonPersistent<Alert>.Instance.ShowOKAlert(TextManager.GetText("Please Wait").ToUpper(), TextManager.GetText("Alert Communicating With Store"));
+		Alert.Instance.ShowOKAlert(TextManager.GetText("Please Wait").ToUpper(), TextManager.GetText("Alert Communicating With Store"));
 		Unibiller.restoreTransactions();
    	}
    	

@@ -26,20 +26,20 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 	{
 		// previousXP and newXP must both be set before GetRewards runs, because
 		// GetUnlockRewardItems compares item thresholds against them.
-		previousXP = MonoSingleton<PlayerStatus>.Instance.xpPoints;
+		previousXP = PlayerStatus.Instance.xpPoints;
 		newXP = previousXP + GetXpBonusAmount();
-		MonoSingleton<PlayerStatus>.Instance.xpPoints = newXP;
+		PlayerStatus.Instance.xpPoints = newXP;
 		
 		SetPlayerGold();
 		GameData.Save();
 		StartCoroutine(GetRewards());
-	    MonoSingletonPersistent<AudioManager>.Instance.PlayMusic(MonoSingletonPersistent<AudioManager>.Instance.rewardsMusic);
+	    AudioManager.Instance.PlayMusic(AudioManager.Instance.rewardsMusic);
 	}
 	
 	
 	private void SetPlayerGold()
 	{
-		previousGold = MonoSingleton<PlayerStatus>.Instance.gold;
+		previousGold = PlayerStatus.Instance.gold;
 		newGold = previousGold + GetGoldBonusAmount();
 		
 		if (DidEarnDailyBonus()) {
@@ -48,7 +48,7 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 		
 		// Stored gold already includes the daily bonus, though the UI reveals it as a separate
 		// item. dailyBonusGold stays 0 when the bonus is not earned.
-		MonoSingleton<PlayerStatus>.Instance.gold = newGold + dailyBonusGold;
+		PlayerStatus.Instance.gold = newGold + dailyBonusGold;
 	}
 	
 	
@@ -83,7 +83,7 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 			amount *= 2;
 		}
 		
-		if (MonoSingletonPersistent<GameManager>.Instance.paid)
+		if (GameManager.Instance.paid)
 		{
 			amount *= 2;
 		}
@@ -103,7 +103,7 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 			amount *= 2;
 		}
 		
-		if (MonoSingletonPersistent<GameManager>.Instance.paid)
+		if (GameManager.Instance.paid)
 		{
 			amount *= 2;
 		}
@@ -130,7 +130,7 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 		yield return GetUnlockRewardItems();
 		yield return GetDailyTimeBonusRewardItem();
 		
-		MonoSingleton<RewardsUI>.Instance.Setup();
+		RewardsUI.Instance.Setup();
 		yield break;
 	}
 
@@ -161,8 +161,8 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 	{
 		// specialItems must not be empty. Random.Range(0, 0) returns 0, and indexing an empty list
 		// throws.
-		var index = UnityEngine.Random.Range(0, MonoSingletonPersistent<InventoryManager>.Instance.specialItems.Count);
-		var item = MonoSingletonPersistent<InventoryManager>.Instance.specialItems[index];
+		var index = UnityEngine.Random.Range(0, InventoryManager.Instance.specialItems.Count);
+		var item = InventoryManager.Instance.specialItems[index];
 		rewardItems.Add(item);
 
 		item.invCount += 1;
@@ -175,7 +175,7 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 	private IEnumerator GetUnlockRewardItems()
 	{
 
-		List <InventoryItem > rewardableObjs = MonoSingletonPersistent<InventoryManager>.Instance.GetWeaponsAndArmorItems();
+		List <InventoryItem > rewardableObjs = InventoryManager.Instance.GetWeaponsAndArmorItems();
 		
 
 		

@@ -34,11 +34,11 @@ public class RewardsUI : MonoSingleton<RewardsUI>
     public List<InventoryItem> rewardItems {     
         get 
         {
-            return MonoSingleton<RewardsManager>.Instance.rewardItems;
+            return RewardsManager.Instance.rewardItems;
         }
         set  
         {
-            MonoSingleton<RewardsManager>.Instance.rewardItems = value;
+            RewardsManager.Instance.rewardItems = value;
         }
     }
 
@@ -57,8 +57,8 @@ public class RewardsUI : MonoSingleton<RewardsUI>
     /// </summary>
     private void SetupStats()
     {
-        xpTxt.text = MonoSingleton<RewardsManager>.Instance.previousXP.ToString();
-        goldTxt.text = MonoSingleton<RewardsManager>.Instance.previousGold.ToString();
+        xpTxt.text = RewardsManager.Instance.previousXP.ToString();
+        goldTxt.text = RewardsManager.Instance.previousGold.ToString();
     }
 									
     private void SetupTitleText() 
@@ -101,7 +101,7 @@ public class RewardsUI : MonoSingleton<RewardsUI>
             Destroy(currentRewardObject.gameObject);
         }
 
-		MonoSingletonPersistent<AudioManager>.Instance.PlaySound(MonoSingletonPersistent<AudioManager>.Instance.rewardSound);
+		AudioManager.Instance.PlaySound(AudioManager.Instance.rewardSound);
         
         if (nextRewardNum < rewardItems.Count)
         {
@@ -167,7 +167,7 @@ public class RewardsUI : MonoSingleton<RewardsUI>
     
     private void UpdateGold()
     {
-        goldTxt.text =  MonoSingleton<RewardsManager>.Instance.newGold.ToString();
+        goldTxt.text =  RewardsManager.Instance.newGold.ToString();
         goldStatus.animation.Play();
     }
     
@@ -176,14 +176,14 @@ public class RewardsUI : MonoSingleton<RewardsUI>
     {
         // Shows the total that SetPlayerGold stored, overwriting the newGold value shown for the
         // gold item.
-        goldTxt.text = (MonoSingleton<RewardsManager>.Instance.newGold + MonoSingleton<RewardsManager>.Instance.dailyBonusGold).ToString();
+        goldTxt.text = (RewardsManager.Instance.newGold + RewardsManager.Instance.dailyBonusGold).ToString();
         goldStatus.animation.Play();
     }
     
 
 	private void UpdateXP()
     {
-		xpTxt.text = MonoSingleton<RewardsManager>.Instance.newXP.ToString();
+		xpTxt.text = RewardsManager.Instance.newXP.ToString();
 		XPStatus.animation.Play();
     }
     

@@ -302,7 +302,7 @@ public class ShopItemButton : Button
 		}
 		else if (itemState == ItemState.LOCKED)
 		{
-			MonoSingletonPersistent<Alert>.Instance.ShowOKAlert(TextManager.GetText("Alert").ToUpper(), TextManager.GetText("Alert Not Enough XP"));
+			Alert.Instance.ShowOKAlert(TextManager.GetText("Alert").ToUpper(), TextManager.GetText("Alert Not Enough XP"));
 		}
 		else if (itemState == ItemState.BUY)
 		{
