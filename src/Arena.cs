@@ -3,7 +3,7 @@ using UnityEngine;
 public class Arena : MonoSingleton<Arena> 
 {
 	private GameObject arenaMesh;
-	private GameObject tempobj;
+	private GameObject arenaPrefab;
 	
 	public GameObject VILLAGE;
 	public GameObject CASTLE;
@@ -35,38 +35,38 @@ public class Arena : MonoSingleton<Arena>
 	{
 		
 		
-		tempobj = null;		
+		arenaPrefab = null;		
 		switch(arenaLocation) 
 		{	case Arena.Location.VILLAGE:
-				tempobj=VILLAGE;
+				arenaPrefab=VILLAGE;
 			break;
 			case Arena.Location.CASTLE:
-				tempobj=CASTLE;
+				arenaPrefab=CASTLE;
 			break;
 			case Arena.Location.RIVER:
-				tempobj=RIVER;
+				arenaPrefab=RIVER;
 				break;
 			case Arena.Location.WOODS:
-				tempobj=WOODS;
+				arenaPrefab=WOODS;
 				break;
 			case Arena.Location.MOUNTAINS:
-				tempobj=MOUNTAINS;
+				arenaPrefab=MOUNTAINS;
 				break;
 			case Arena.Location.POND:
-				tempobj=POND;
+				arenaPrefab=POND;
 				break;
 			case Arena.Location.HEATH:
-				tempobj=HEATH;
+				arenaPrefab=HEATH;
 				break;
 			// A value outside the enum falls back to HEATH.
 			default:		
-				tempobj=HEATH;
+				arenaPrefab=HEATH;
 				break;
 		}
 		
 		// Copies the prefab's own world position and rotation; parenting afterwards keeps that
 		// world pose.
-		arenaMesh = Instantiate(tempobj, tempobj.transform.position, tempobj.transform.rotation) as GameObject;
+		arenaMesh = Instantiate(arenaPrefab, arenaPrefab.transform.position, arenaPrefab.transform.rotation) as GameObject;
 		arenaMesh.transform.parent=this.transform;		
 		
 		

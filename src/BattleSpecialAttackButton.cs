@@ -38,12 +38,11 @@ public class BattleSpecialAttackButton : Button
 
     void AddIcon()
     {
-        GameObject icon = null;
         var pos = transform.position;
         // Places the icon 0.3 units above the button and 0.1 units lower in z, at half scale.
         pos.z -= 0.1f;
         pos.y += 0.3f;
-        icon = Instantiate(invItem.icon, pos, Quaternion.identity) as GameObject;
+        GameObject icon = Instantiate(invItem.icon, pos, Quaternion.identity) as GameObject;
         icon.transform.parent = transform;
         icon.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
     }

@@ -93,20 +93,18 @@ public class BattleUIManager : MonoSingleton<BattleUIManager>
 
 
         Vector3 startPos = specialsMenu.transform.position;
-        float i = 2.3f;
-        int j = 1;
+        float spacing = 2.3f;
+        int buttonNumber = 1;
         foreach (InventoryItemSpecial specialItem in specialsList)
         {
 
-            float positionX = startPos.x + i*j;
+            float positionX = startPos.x + spacing*buttonNumber;
             float positionY = startPos.y-0.1f;
             // Z of -0.1 keeps the buttons in front of the menu background.
             Vector3 buttonPosition = new Vector3(positionX, positionY, -0.1f);
 
 
-            GameObject specialButton = null;
-
-            specialButton = Instantiate(battleSpecialAttackButton, buttonPosition, Quaternion.identity) as GameObject;
+            GameObject specialButton = Instantiate(battleSpecialAttackButton, buttonPosition, Quaternion.identity) as GameObject;
             specialButton.transform.parent = specialsMenu.transform;
 
             BattleSpecialAttackButton specialAttackButton = specialButton.GetComponent<BattleSpecialAttackButton>();
@@ -118,7 +116,7 @@ public class BattleUIManager : MonoSingleton<BattleUIManager>
 
             specialButton.transform.parent = specialsMenu.transform;
 
-            j++;
+            buttonNumber++;
             
         }
     }
@@ -150,7 +148,7 @@ public class BattleUIManager : MonoSingleton<BattleUIManager>
     }
     public void AddHealthEffect(InventoryItemSpecial item)
     {
-        GameObject healthEffect = Instantiate(item.specialEffect, PlayerController.Instance.transform.position, item.specialEffect.transform.rotation) as GameObject;
+        Instantiate(item.specialEffect, PlayerController.Instance.transform.position, item.specialEffect.transform.rotation);
         AudioManager.Instance.PlaySound(item.audioClip);
         
     }
@@ -193,7 +191,7 @@ public class BattleUIManager : MonoSingleton<BattleUIManager>
     public void AddTimeBonus()
     {
         Vector3 position = new Vector3( 0, -0.4f, -7f );
-        GameObject bonus = Instantiate(bonusIndicator, position, Quaternion.identity) as GameObject;
+        Instantiate(bonusIndicator, position, Quaternion.identity);
     }
     #endregion
 

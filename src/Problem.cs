@@ -84,7 +84,7 @@ public class Problem : MonoBehaviour
         switch (operatorType)
         {
             case Operator.ADDITION:
-                convert = @"+";
+                convert = "+";
                 break;
             case Operator.SUBTRACTION:
                 convert = "-";

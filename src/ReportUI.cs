@@ -137,22 +137,22 @@ public class ReportUI : MonoSingleton<ReportUI> {
 	}
 	
 	private void SetUpGrid(Problem.Operator operatorType) {
-		GameObject g = null;
+		GameObject grid = null;
 		//pick the grid
 		switch(operatorType){
 			// Any operator not listed builds into the addition grid.
 			case Problem.Operator.ADDITION: 
 			default:
-				g = additionGrid;
+				grid = additionGrid;
 				break;
 			case Problem.Operator.SUBTRACTION: 
-				g = subtractionGrid;
+				grid = subtractionGrid;
 				break;
 			case Problem.Operator.MULTIPLICATION: 
-				g = multiplicationGrid;
+				grid = multiplicationGrid;
 				break;
 			case Problem.Operator.DIVISION: 
-				g = divisionGrid;
+				grid = divisionGrid;
 				break;
 		}		
 		
@@ -170,7 +170,7 @@ public class ReportUI : MonoSingleton<ReportUI> {
 			}
 			 
 			//position the group (section)
-			Vector3 pos = g.transform.position;
+			Vector3 pos = grid.transform.position;
 			// Section i sits at grid x + 5 + 10.2·i, so section 1 is at +15.2 and section 20 at
 			// +209.
 			pos.x+=5;
@@ -180,8 +180,8 @@ public class ReportUI : MonoSingleton<ReportUI> {
 			GameObject section = Instantiate(sectionObj, pos, Quaternion.identity) as GameObject;
 			Section s = section.GetComponent<Section>();
 			s.Init(i, operatorType, problems);
-			section.transform.parent = g.transform;
-			g.GetComponent<Slider>().Setup(20);
+			section.transform.parent = grid.transform;
+			grid.GetComponent<Slider>().Setup(20);
 		}
 	}
 }

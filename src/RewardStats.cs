@@ -37,9 +37,8 @@ public class RewardStats : MonoBehaviour {
 		// Remaining is the bonus minus today's time. For example, a 30 min bonus with 12 min
 		// played shows 18:00. Zero or less shows Achieved.
 		TimeSpan remainingTime = GameManager.dailyBonusAmount.Subtract(GameManager.timePlayedToday);
-		TimeSpan zero = new TimeSpan(0,0,0);
 		
-		if(remainingTime.CompareTo(zero)>0) {
+		if(remainingTime.CompareTo(TimeSpan.Zero)>0) {
 			dailyBonusValueTxt.text = FormatTime(remainingTime);	
 		}else{
 			dailyBonusValueTxt.text = TextManager.GetText("Achieved").ToUpper();

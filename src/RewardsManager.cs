@@ -94,9 +94,7 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 	
 	public int GetDailyBonusGoldAmount()
 	{
-		int amount = 0;
-		
-		amount = GameManager.DaliyBonusGoldAmount;
+		int amount = GameManager.DaliyBonusGoldAmount;
 		
 		if (GameData.HAS_COIN_DOUBLER)
 		{
@@ -213,8 +211,7 @@ public class RewardsManager : MonoSingleton<RewardsManager>
 		// The bonus is earned once timePlayedToday reaches dailyBonusAmount (difference zero or
 		// negative) and it has not been granted yet.
 		TimeSpan dif = GameManager.dailyBonusAmount.Subtract(GameManager.timePlayedToday);
-	    TimeSpan dif2 = new TimeSpan(0,0,0);
-		if (((dif.CompareTo(dif2) <= 0)  && !GameManager.recievedDailyBonus))
+		if (dif.CompareTo(TimeSpan.Zero) <= 0 && !GameManager.recievedDailyBonus)
 		{
 			return true;
 		}		

@@ -82,9 +82,9 @@ public class RewardsUI : MonoSingleton<RewardsUI>
             topLine.AddRange(loseTxt);
         }
         
-        // The integer Random.Range excludes the upper bound, so num always indexes into topLine.
-        int num =  UnityEngine.Random.Range(0, topLine.Count);
-        RewardTitleTxt.text = topLine[num];
+        // The integer Random.Range excludes the upper bound, so titleIndex always indexes into topLine.
+        int titleIndex = UnityEngine.Random.Range(0, topLine.Count);
+        RewardTitleTxt.text = topLine[titleIndex];
     }
 
 
